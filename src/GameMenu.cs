@@ -152,6 +152,7 @@ public class GameMenu : MonoBehaviour
         image3Id = new string[]{"CROSSWORD", "CORNDOG", "ICECREAM", "LUNCHBOX", "TOOTHBRUSH"};
         FetchRandomImages();
         StartCoroutine(DoAnimation());
+        StartCoroutine(AnimateRate());
         // The punch loops forever, starting two seconds after the menu opens.
         iTween.PunchScale(play.gameObject, iTween.Hash("x", 0.2f, "time", 1, "looptype", "loop", "delay", 2));
     }
@@ -1827,10 +1828,9 @@ public class GameMenu : MonoBehaviour
             packMenu.SetActive(false);
             ApplyThemeOnLevelMenu(PlayerPrefs.GetString("ThemeId", "Grey"));
             levelMenu.SetActive(true);
-            // The pack number is the last character of the cell's name, so it is a single digit.
-            // For example, "Pack3" gives 3. It is also the level menu child index of that pack's
-            // grid.
-            packNumber = int.Parse(_gameObject.name.Substring(_gameObject.name.Length - 1));
+            // The pack number is the part of the cell's name after "Pack". For example, "Pack12"
+            // gives 12. It is also the level menu child index of that pack's grid.
+            packNumber = int.Parse(_gameObject.name.Substring("Pack".Length));
             levelMenu.transform.GetChild(packNumber).gameObject.SetActive(true);
             for (int i = 0; i < levelMenu.transform.GetChild(packNumber).childCount; i++)
             {

@@ -229,15 +229,15 @@ public class GamePlay : MonoBehaviour {
 
         int _levelId = PlayerPrefs.GetInt("LevelId", 1);
 
-        // Levels 1 to 10 use menu group 1. Higher levels use the number without its last digit,
-        // plus 1: level 27 gives "2", so group 3. Level 20 also gives group 3.
+        // Levels 1 to 10 use menu group 1. Level n is in group (n - 1) / 10 + 1: level 27 and
+        // level 30 give group 3, level 120 group 12.
         if (_levelId >= 1 && _levelId <= 10)
         {
             gameMenu.transform.GetChild(5).GetChild(1).gameObject.SetActive(true);
         }
         else
         {
-            gameMenu.transform.GetChild(5).GetChild(int.Parse(_levelId.ToString().Substring(0, _levelId.ToString().Length - 1)) + 1).gameObject.SetActive(true);
+            gameMenu.transform.GetChild(5).GetChild((_levelId - 1) / 10 + 1).gameObject.SetActive(true);
         }
 
         // Marks solved levels by checking the saved "Solved" state stored under each level
@@ -435,6 +435,8 @@ public class GamePlay : MonoBehaviour {
     {
         if (int.Parse(coins.text) >= 150)
         {
+            ResetAlphabets();
+
             if (hintSlot != null)
             {
                 // Hides the hint letters that are already shown, up to the first empty one,
@@ -452,10 +454,10 @@ public class GamePlay : MonoBehaviour {
                 }
             }
 
-            // Because sibling order stays by tile number, child 0 is always the next answer tile,
-            // Alphabet1, Alphabet2 and so on. Moving it out makes the next tile child 0. Once
-            // every slot is filled, CheckSlotStatus sees a correct answer on the next frame and
-            // completes the level.
+            // With every tile back in the bar and sibling order kept by tile number, child 0 is
+            // always the next answer tile, Alphabet1, Alphabet2 and so on. Moving it out makes
+            // the next tile child 0. Once every slot is filled, CheckSlotStatus sees a correct
+            // answer on the next frame and completes the level.
             for (int j = 0; j < activeSlot.childCount; j++)
             {
                 Transform alphabet = alphabets.GetChild(0);
