@@ -86,6 +86,11 @@ public abstract class GameTest : IDisposable
         return scene.gameMenu.transform.GetChild(_index).gameObject;
     }
 
+    protected Transform PackCells
+    {
+        get { return Menu(4).transform.GetChild(1).GetChild(0); }
+    }
+
     protected bool GridShown(int _pack)
     {
         return scene.gameMenu.levelMenu.transform.GetChild(_pack).gameObject.activeSelf;

@@ -155,7 +155,7 @@ public class MenuTests : GameTest
         Solve(1, 12);
         Solve(15, 15);
         Tap("play");
-        Transform _cells = Menu(4).transform.GetChild(1).GetChild(0);
+        Transform _cells = PackCells;
         Assert.True(_cells.GetChild(1).GetChild(1).gameObject.activeSelf);
         Assert.False(_cells.GetChild(1).GetChild(2).gameObject.activeSelf);
         Assert.False(_cells.GetChild(2).GetChild(1).gameObject.activeSelf);
@@ -209,7 +209,7 @@ public class MenuTests : GameTest
         Solve(1, 9);
         Solve(11, 30);
         Tap("play");
-        Transform _cells = Menu(4).transform.GetChild(1).GetChild(0);
+        Transform _cells = PackCells;
         Assert.True(_cells.GetChild(0).GetChild(1).gameObject.activeSelf);
         Assert.False(_cells.GetChild(1).GetChild(1).gameObject.activeSelf);
         Assert.Equal("9/10", _cells.GetChild(0).GetComponentInChildren<Text>().text);
@@ -233,12 +233,14 @@ public class MenuTests : GameTest
     public void RemovedAdsStopInterstitialsButNotRewardedAds()
     {
         PlayerPrefs.SetString("RemoveAds", "Yes");
-        Tap("exit", "no");
-        EnterLevel(1);
+        Tap("exit", "no", "mmShop");
         Assert.DoesNotContain("[ad]", Printed());
-        Tap("GetCoins");
+        Tap("coins10");
         Assert.Contains("[ad] admob", Printed());
         Assert.Equal("110", Coins);
         Assert.Equal(110, PlayerPrefs.GetInt("Coins", 100));
+        Tap("spmBack");
+        EnterLevel(1);
+        Assert.DoesNotContain("[ad]", Printed());
     }
 }

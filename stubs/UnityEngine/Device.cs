@@ -279,10 +279,5 @@ namespace UnityEngine
         {
             alpha = _alpha;
         }
-
-        public float GetAlpha()
-        {
-            return alpha;
-        }
     }
 }
