@@ -48,9 +48,12 @@ namespace UnityEngine
         {
             frameCount++;
             List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
-            foreach (Transform _root in roots.ToArray())
+            foreach (Transform _root in roots)
             {
-                CollectBehaviours(_root, _behaviours);
+                if (_root.gameObject.activeSelf)
+                {
+                    _behaviours.AddRange(_root.GetComponentsInChildren<MonoBehaviour>());
+                }
             }
             foreach (MonoBehaviour _behaviour in _behaviours)
             {
@@ -70,25 +73,6 @@ namespace UnityEngine
                 {
                     Step(_routine);
                 }
-            }
-        }
-
-        private static void CollectBehaviours(Transform _transform, List<MonoBehaviour> _behaviours)
-        {
-            if (!_transform.gameObject.activeSelf)
-            {
-                return;
-            }
-            foreach (Component _component in _transform.gameObject.components)
-            {
-                if (_component is MonoBehaviour _behaviour)
-                {
-                    _behaviours.Add(_behaviour);
-                }
-            }
-            foreach (Transform _child in _transform.children)
-            {
-                CollectBehaviours(_child, _behaviours);
             }
         }
 
