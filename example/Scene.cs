@@ -116,7 +116,7 @@ public class Scene
         _m.spmHeader = AddImage("spmHeader", _m.shopMenu.transform);
         _m.spmBack = AddButton("spmBack", _m.spmHeader.transform, () => _m.OnBack(_m.shopMenu));
         _m.spmCoinsBar = AddImage("spmCoinsBar", _m.spmHeader.transform);
-        AddText("spmCoins", _m.spmCoinsBar.transform);
+        AddText("spmCoins", _m.spmCoinsBar.transform).text = "0";
         _m.spmPanel = AddImage("spmPanel", _m.shopMenu.transform);
         Transform _panel = _m.spmPanel.transform;
         _m.spmTitle = AddImage("spmTitle", _panel);
@@ -401,16 +401,13 @@ public class Scene
     }
 
     /// <summary>
-    /// Taps the active button whose object has that name, or whose path ends with it (as in
-    /// "Image1/Reveal"). A missing or disabled button prints "no button".
+    /// Taps the button on the top screen whose object has that name, or whose path ends with it
+    /// (as in "Image1/Reveal"), as a player can only touch what is shown. A missing or disabled
+    /// button prints "no button".
     /// </summary>
     public bool Tap(string _name)
     {
-        Button _button = null;
-        foreach (GameObject _root in roots)
-        {
-            _button = _button ?? FindButton(_root.transform, "", _name);
-        }
+        Button _button = FindButton(TopScreen().transform, "", _name);
         if (_button == null || !_button.interactable)
         {
             Console.WriteLine("no button " + _name);

@@ -78,16 +78,18 @@ public class MenuTests : GameTest
     [Fact]
     public void FreeCoinsComeFromARewardedAdOneAtATime()
     {
-        Tap("mmShop");
-        Printed();
-        scene.Tap("coins10");
+        Tap("ads");
         Assert.Contains("[ad] admob", Printed());
-        Engine.Frame();
-        Assert.Equal("101", Coins);
-        Assert.Equal(100, PlayerPrefs.GetInt("Coins", 100));
-        Engine.Run(1f);
-        Assert.Equal("110", Coins);
         Assert.Equal(110, PlayerPrefs.GetInt("Coins", 100));
+        Tap("mmShop");
+        Assert.Equal("110", Coins);
+        scene.Tap("coins10");
+        Engine.Frame();
+        Assert.Equal("111", Coins);
+        Assert.Equal(110, PlayerPrefs.GetInt("Coins", 100));
+        Engine.Run(1f);
+        Assert.Equal("120", Coins);
+        Assert.Equal(120, PlayerPrefs.GetInt("Coins", 100));
     }
 
     [Fact]
