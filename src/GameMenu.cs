@@ -650,13 +650,18 @@ public class GameMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the coin label up by _jump each frame until _counter reaches zero, then stores _coins
-    /// once. For (10, 10, 1) the label rises by 1 ten times, then "Coins" grows by 10. The stored
-    /// total changes only at the end, so if the coroutine stops early the label has moved but the
-    /// saved coins have not.
+    /// Stores _coins once, then counts the coin label up by _jump each frame until _counter reaches
+    /// zero. For (10, 10, 1) "Coins" grows by 10, then the label rises by 1 ten times. The stored
+    /// total changes at the start, so if the coroutine stops early the saved coins are already
+    /// counted.
     /// </summary>
     public IEnumerator SetTotalCoins(int _coins, int _counter, int _jump)
     {
+        if (_counter == _coins)
+        {
+            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 100) + _coins);
+        }
+
         if (_counter > 0)
         {
             // A zero-second wait still yields, so each step lands on a later frame and the count
@@ -669,10 +674,6 @@ public class GameMenu : MonoBehaviour
             // Each step starts a fresh coroutine with the reduced counter instead of looping.
             // _counter only falls below zero when _counter is not a multiple of _jump.
             StartCoroutine(SetTotalCoins(_coins, _counter, _jump));
-        }
-        else
-        {
-            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 100) + _coins);
         }
     }
 

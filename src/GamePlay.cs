@@ -292,9 +292,9 @@ public class GamePlay : MonoBehaviour {
 
     public void Reveal1stImage()
     {
-        // Hint costs are checked against the coin label, not the saved value. A running
-        // SetTotalCoins count-down therefore affects whether the player can pay.
-        if (int.Parse(coins.text) >= 70)
+        // Hint costs are checked against the saved coins, which SetTotalCoins writes before its
+        // count-down, so a count-down still running cannot pay for a second hint.
+        if (PlayerPrefs.GetInt("Coins", 100) >= 70)
         {
             if (hintSlot == null)
             {
@@ -321,7 +321,7 @@ public class GamePlay : MonoBehaviour {
 
     public void Reveal2ndImage()
     {
-        if (int.Parse(coins.text) >= 70)
+        if (PlayerPrefs.GetInt("Coins", 100) >= 70)
         {
             if (hintSlot == null)
             {
@@ -348,7 +348,7 @@ public class GamePlay : MonoBehaviour {
 
     public void DeleteAlphabet()
     {
-        if (int.Parse(coins.text) >= 10)
+        if (PlayerPrefs.GetInt("Coins", 100) >= 10)
         {
             if (CheckIfRandomAlphabetExist(PlayerPrefs.GetInt("LevelId", 1)))
             {
@@ -375,9 +375,9 @@ public class GamePlay : MonoBehaviour {
                     DeleteAlphabet();
                     return;
                 }
-            }
 
-            StartCoroutine(SetTotalCoins(10, 10, 1, "Subtraction"));
+                StartCoroutine(SetTotalCoins(10, 10, 1, "Subtraction"));
+            }
         }
         else
         {
@@ -401,7 +401,7 @@ public class GamePlay : MonoBehaviour {
 
     public void HintAlphabet()
     {
-        if (int.Parse(coins.text) >= 35)
+        if (PlayerPrefs.GetInt("Coins", 100) >= 35)
         {
             hintSlot = hints.GetChild(_gameMenu.levelKey[PlayerPrefs.GetInt("LevelId", 1) - 1].Length - 1);
 
@@ -417,13 +417,12 @@ public class GamePlay : MonoBehaviour {
                 if (hintSlot.GetChild(i).GetComponent<Text>().text.Length == 0)
                 {
                     hintSlot.GetChild(i).GetComponent<Text>().text = _gameMenu.levelKey[PlayerPrefs.GetInt("LevelId", 1) - 1][i].ToString();
+                    StartCoroutine(SetTotalCoins(35, 35, 5, "Subtraction"));
                     break;
                 }
             }
 
             ResetAlphabets();
-
-            StartCoroutine(SetTotalCoins(35, 35, 5, "Subtraction"));
         }
         else
         {
@@ -433,7 +432,7 @@ public class GamePlay : MonoBehaviour {
 
     public void SkipLevel()
     {
-        if (int.Parse(coins.text) >= 150)
+        if (PlayerPrefs.GetInt("Coins", 100) >= 150)
         {
             ResetAlphabets();
 
@@ -486,12 +485,27 @@ public class GamePlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// Animates the coin counter one step per frame and writes the saved total only once, after the
-    /// count-down ends. For example, (70, 70, 7) takes ten steps of 7, then saves Coins minus 70.
+    /// Writes the saved total once, before the count-down starts, then animates the coin counter
+    /// one step per frame. For example, (70, 70, 7) saves Coins minus 70, then takes ten steps of 7.
     /// The label and the saved value can differ while it runs.
     /// </summary>
     IEnumerator SetTotalCoins(int _coins, int _counter, int _jump, string _type)
     {
+        if (_counter == _coins)
+        {
+            if (_type.Equals("Addition"))
+            {
+                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 100) + _coins);
+            }
+            else
+            {
+                if (_type.Equals("Subtraction"))
+                {
+                    PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 100) - _coins);
+                }
+            }
+        }
+
         if (_counter > 0)
         {
             yield return new WaitForSeconds(0);
@@ -511,20 +525,6 @@ public class GamePlay : MonoBehaviour {
             }
 
             StartCoroutine(SetTotalCoins(_coins, _counter, _jump, _type));
-        }
-        else
-        {
-            if (_type.Equals("Addition"))
-            {
-                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 100) + _coins);
-            }
-            else
-            {
-                if (_type.Equals("Subtraction"))
-                {
-                    PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 100) - _coins);
-                }
-            }
         }
     }
 

@@ -137,7 +137,7 @@ public class GamePlayTests : GameTest
         {
             Assert.Equal(i <= 8, scene.gamePlay.alphabets.Find("Alphabet" + i).gameObject.activeSelf);
         }
-        Assert.Equal(920, PlayerPrefs.GetInt("Coins", 100));
+        Assert.Equal(940, PlayerPrefs.GetInt("Coins", 100));
     }
 
     [Fact]

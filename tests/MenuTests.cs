@@ -86,7 +86,7 @@ public class MenuTests : GameTest
         scene.Tap("coins10");
         Engine.Frame();
         Assert.Equal("111", Coins);
-        Assert.Equal(110, PlayerPrefs.GetInt("Coins", 100));
+        Assert.Equal(120, PlayerPrefs.GetInt("Coins", 100));
         Engine.Run(1f);
         Assert.Equal("120", Coins);
         Assert.Equal(120, PlayerPrefs.GetInt("Coins", 100));
