@@ -239,7 +239,7 @@ public class GameMenu : MonoBehaviour
         // names leaves the colour unchanged.
         if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Grey"))
         {
-            mainMenu.transform.GetComponentInChildren<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+            mainMenu.transform.GetComponentInChildren<Text>().color = new Color(0f, 0f, 0f, 1f);
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Blue"))
         {
@@ -255,7 +255,7 @@ public class GameMenu : MonoBehaviour
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Red"))
         {
-            mainMenu.transform.GetComponentInChildren<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+            mainMenu.transform.GetComponentInChildren<Text>().color = new Color(0f, 0f, 0f, 1f);
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Purple"))
         {
@@ -295,7 +295,7 @@ public class GameMenu : MonoBehaviour
         spmCoinsBar.sprite = Resources.Load<Sprite>("Themes/" + _theme + "/CoinsBar");
         if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Grey"))
         {
-            shopMenu.transform.GetComponentInChildren<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+            shopMenu.transform.GetComponentInChildren<Text>().color = new Color(0f, 0f, 0f, 1f);
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Blue"))
         {
@@ -311,7 +311,7 @@ public class GameMenu : MonoBehaviour
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Red"))
         {
-            shopMenu.transform.GetComponentInChildren<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+            shopMenu.transform.GetComponentInChildren<Text>().color = new Color(0f, 0f, 0f, 1f);
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Purple"))
         {
@@ -393,7 +393,7 @@ public class GameMenu : MonoBehaviour
             packMenu.transform.GetChild(1).GetChild(0).GetChild(i).GetChild(3).GetComponent<Image>().sprite = Resources.Load<Sprite>("Themes/" + _theme + "/Played");
             if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Grey"))
             {
-                packMenu.transform.GetChild(1).GetChild(0).GetChild(i).GetChild(3).GetChild(0).GetComponent<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+                packMenu.transform.GetChild(1).GetChild(0).GetChild(i).GetChild(3).GetChild(0).GetComponent<Text>().color = new Color(0f, 0f, 0f, 1f);
             }
             else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Blue"))
             {
@@ -409,7 +409,7 @@ public class GameMenu : MonoBehaviour
             }
             else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Red"))
             {
-                packMenu.transform.GetChild(1).GetChild(0).GetChild(i).GetChild(3).GetChild(0).GetComponent<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+                packMenu.transform.GetChild(1).GetChild(0).GetChild(i).GetChild(3).GetChild(0).GetComponent<Text>().color = new Color(0f, 0f, 0f, 1f);
             }
             else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Purple"))
             {
@@ -445,7 +445,7 @@ public class GameMenu : MonoBehaviour
         tmCoinsBar.sprite = Resources.Load<Sprite>("Themes/" + _theme + "/CoinsBar");
         if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Grey"))
         {
-            themeMenu.transform.GetComponentInChildren<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+            themeMenu.transform.GetComponentInChildren<Text>().color = new Color(0f, 0f, 0f, 1f);
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Blue"))
         {
@@ -461,7 +461,7 @@ public class GameMenu : MonoBehaviour
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Red"))
         {
-            themeMenu.transform.GetComponentInChildren<Text>().color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
+            themeMenu.transform.GetComponentInChildren<Text>().color = new Color(0f, 0f, 0f, 1f);
         }
         else if (PlayerPrefs.GetString("ThemeId", "Grey").Equals("Purple"))
         {
@@ -526,13 +526,13 @@ public class GameMenu : MonoBehaviour
     private IEnumerator AnimateRate()
     {
         yield return new WaitForSeconds(.5f);
-        if (rate.GetComponent<Image>().sprite.name.Equals("Rate1"))
+        if (rate.sprite.name.Equals("Rate1"))
         {
-            rate.GetComponent<Image>().sprite = Resources.Load<Sprite>("Themes/" + PlayerPrefs.GetString("ThemeId", "Grey") + "/Rate2");
+            rate.sprite = Resources.Load<Sprite>("Themes/" + PlayerPrefs.GetString("ThemeId", "Grey") + "/Rate2");
         }
         else
         {
-            rate.GetComponent<Image>().sprite = Resources.Load<Sprite>("Themes/" + PlayerPrefs.GetString("ThemeId", "Grey") + "/Rate1");
+            rate.sprite = Resources.Load<Sprite>("Themes/" + PlayerPrefs.GetString("ThemeId", "Grey") + "/Rate1");
         }
         StartCoroutine(AnimateRate());
     }
@@ -596,7 +596,7 @@ public class GameMenu : MonoBehaviour
         _gameObject.SetActive(false);
         // When gameplay flagged that it opened this menu, closing the menu hands control straight
         // back to gameplay instead of staying in the menus.
-        if (gamePlay.GetComponent<GamePlay>().gspRelation == true || gamePlay.GetComponent<GamePlay>().gsgRelation == true)
+        if (gamePlay.GetComponent<GamePlay>().gspRelation || gamePlay.GetComponent<GamePlay>().gsgRelation)
         {
             gameMenu.SetActive(false);
             gamePlay.SetActive(true);

@@ -160,7 +160,7 @@ public class GamePlay : MonoBehaviour {
     {
         for (int i = 0; i < slots.childCount; i++)
         {
-            slots.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
+            slots.GetChild(i).GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
             slots.GetChild(i).gameObject.SetActive(false);
         }
 
@@ -261,7 +261,7 @@ public class GamePlay : MonoBehaviour {
         gameMenu.SetActive(true);
         _gameMenu.ApplyThemeOnShopMenu(PlayerPrefs.GetString("ThemeId", "Grey"));
         gameMenu.transform.GetChild(2).gameObject.SetActive(true);
-        gameMenu.transform.GetChild(2).transform.GetComponentInChildren<Text>().text = PlayerPrefs.GetInt("Coins", 100).ToString();
+        gameMenu.transform.GetChild(2).GetComponentInChildren<Text>().text = PlayerPrefs.GetInt("Coins", 100).ToString();
         gspRelation = true;
     }
 
@@ -708,7 +708,7 @@ public class GamePlay : MonoBehaviour {
                 slotsBar.sprite = Resources.Load<Sprite>("Themes/" + PlayerPrefs.GetString("ThemeId", "Grey") + "/" + "Bar");
                 slotsBar.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 100);
                 slotsBar.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, -250, 0);
-                activeSlot.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
+                activeSlot.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
             }
         }
     }
