@@ -579,19 +579,19 @@ public class GameMenu : MonoBehaviour
                 levelMenu.transform.GetChild(i).gameObject.SetActive(false);
             }
             packMenu.SetActive(true);
-            // iteration becomes the length of the unbroken run of solved levels starting at level
+            // solvedInARow becomes the length of the unbroken run of solved levels starting at level
             // 1. If levels 1 to 3 are solved and level 4 is not, it is 3 and the scan stops there,
             // even if later levels are solved.
-            int iteration = 0;
+            int solvedInARow = 0;
             for (int i = 1; i <= 120; i++)
             {
                 if (!PlayerPrefs.GetString("Level" + i, "Unsolved").Equals("Solved"))
                 {
                     break;
                 }
-                iteration = i;
+                solvedInARow = i;
             }
-            UnlockPacks(iteration);
+            UnlockPacks(solvedInARow);
         }
         _gameObject.SetActive(false);
         // When gameplay flagged that it opened this menu, closing the menu hands control straight
@@ -762,29 +762,29 @@ public class GameMenu : MonoBehaviour
 
         // Same run-length count as on the way back from the level menu. If level 1 is unsolved,
         // the result is 0 and only the first pack opens.
-        int iteration = 0;
+        int solvedInARow = 0;
         for (int i = 1; i <= 120; i++)
         {
             if (!PlayerPrefs.GetString("Level" + i, "Unsolved").Equals("Solved"))
             {
                 break;
             }
-            iteration = i;
+            solvedInARow = i;
         }
-        UnlockPacks(iteration);
+        UnlockPacks(solvedInARow);
     }
 
     /// <summary>
-    /// Unlocks the first (iteration / 10) + 1 packs, capped at 12. For example, 25 leading solved
+    /// Unlocks the first (solvedInARow / 10) + 1 packs, capped at 12. For example, 25 leading solved
     /// levels unlock 3 packs. Each unlocked cell shows its arrow (child 1), hides its lock (child
     /// 2), and gets an "n/10" label under child 3. The label counts every solved level in the
     /// pack's ten levels, not only the consecutive run.
     /// </summary>
-    private void UnlockPacks(int iteration)
+    private void UnlockPacks(int solvedInARow)
     {
         // Each branch repeats the same work for one more pack. Pack p covers levels 10p+1 through
         // 10p+10, for example pack 2 covers levels 21 to 30.
-        if (iteration >= 0 && iteration < 10)
+        if (solvedInARow >= 0 && solvedInARow < 10)
         {
             int _solved = 0;
             for (int pack = 0; pack < 1; pack++)
@@ -803,7 +803,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 10 && iteration < 20)
+        else if (solvedInARow >= 10 && solvedInARow < 20)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -835,7 +835,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 20 && iteration < 30)
+        else if (solvedInARow >= 20 && solvedInARow < 30)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -879,7 +879,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 30 && iteration < 40)
+        else if (solvedInARow >= 30 && solvedInARow < 40)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -935,7 +935,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 40 && iteration < 50)
+        else if (solvedInARow >= 40 && solvedInARow < 50)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1003,7 +1003,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 50 && iteration < 60)
+        else if (solvedInARow >= 50 && solvedInARow < 60)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1083,7 +1083,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 60 && iteration < 70)
+        else if (solvedInARow >= 60 && solvedInARow < 70)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1175,7 +1175,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 70 && iteration < 80)
+        else if (solvedInARow >= 70 && solvedInARow < 80)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1279,7 +1279,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 80 && iteration < 90)
+        else if (solvedInARow >= 80 && solvedInARow < 90)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1395,7 +1395,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 90 && iteration < 100)
+        else if (solvedInARow >= 90 && solvedInARow < 100)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1523,7 +1523,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 100 && iteration < 110)
+        else if (solvedInARow >= 100 && solvedInARow < 110)
         {
             int _solved = 0;
             int _solved_2 = 0;
@@ -1663,7 +1663,7 @@ public class GameMenu : MonoBehaviour
                 }
             }
         }
-        else if (iteration >= 110 && iteration <= 120)
+        else if (solvedInARow >= 110 && solvedInARow <= 120)
         {
             int _solved = 0;
             int _solved_2 = 0;

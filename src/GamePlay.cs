@@ -818,15 +818,15 @@ public class GamePlay : MonoBehaviour {
 
     public void NextLevel()
     {
-        int _levelid = 1;
+        int _levelId = 1;
 
         // Picks the lowest level number from 1 to 120 not saved as solved. If all are solved,
-        // _levelid stays 1.
+        // _levelId stays 1.
         for (int i = 1; i <= 120; i++)
         {
             if (PlayerPrefs.GetString("Level" + i, "Unsolved").Equals("Unsolved"))
             {
-                _levelid = i;
+                _levelId = i;
                 break;
             }
         }
@@ -869,7 +869,7 @@ public class GamePlay : MonoBehaviour {
         // Syncs the label with the saved coins, which include the completion reward added in
         // EnableLevelCompletePanel.
         coins.text = PlayerPrefs.GetInt("Coins", 100).ToString();
-        PlayerPrefs.SetInt("LevelId", _levelid);
+        PlayerPrefs.SetInt("LevelId", _levelId);
 
         // Tiles must go back to the bar and be reactivated before the new level reassigns letters
         // to tiles by index.
